@@ -33,7 +33,9 @@ class Session
     public Session Play(string mode, int level = 0)
     {
         Run("click OnPlayButtonClick", "frames 2", "click On" + mode + "ButtonClick", "frames 5");
-        if (mode != "Endless") Run(level > 0 ? "click OnLevel" + level + "ButtonClick" : "", "click OnOkButtonClick", "frames 5");
+        if (mode == "Endless") return this;
+        if (level > 0) Run("click OnLevel" + level + "ButtonClick");
+        Run("click OnOkButtonClick", "frames 5");
         return this;
     }
 
