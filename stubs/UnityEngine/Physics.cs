@@ -12,30 +12,33 @@ namespace UnityEngine
 
         internal bool Contains(Vector3 point)
         {
+            Vector3 low = min, high = max;
             for (int axis = 0; axis < 3; axis++)
-                if (point[axis] <= min[axis] || point[axis] >= max[axis]) return false;
+                if (point[axis] <= low[axis] || point[axis] >= high[axis]) return false;
             return true;
         }
 
         internal bool Overlaps(Collider other)
         {
+            Vector3 low = min, high = max, otherLow = other.min, otherHigh = other.max;
             for (int axis = 0; axis < 3; axis++)
-                if (max[axis] <= other.min[axis] || other.max[axis] <= min[axis]) return false;
+                if (high[axis] <= otherLow[axis] || otherHigh[axis] <= low[axis]) return false;
             return true;
         }
 
         /// <summary>The distance along the ray to the box, or infinity when the ray misses it.</summary>
         internal float Distance(Vector3 origin, Vector3 direction)
         {
+            Vector3 low = min, high = max;
             float near = 0, far = float.PositiveInfinity;
             for (int axis = 0; axis < 3; axis++)
             {
                 if (direction[axis] == 0)
                 {
-                    if (origin[axis] < min[axis] || origin[axis] > max[axis]) return float.PositiveInfinity;
+                    if (origin[axis] < low[axis] || origin[axis] > high[axis]) return float.PositiveInfinity;
                     continue;
                 }
-                float first = (min[axis] - origin[axis]) / direction[axis], second = (max[axis] - origin[axis]) / direction[axis];
+                float first = (low[axis] - origin[axis]) / direction[axis], second = (high[axis] - origin[axis]) / direction[axis];
                 near = Math.Max(near, Math.Min(first, second));
                 far = Math.Min(far, Math.Max(first, second));
             }
