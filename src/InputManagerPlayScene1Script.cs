@@ -11,7 +11,7 @@ public class InputManagerPlayScene1Script : MonoBehaviour {
 
 	void Update()
 	{
-		// Brake lights switch on while Space is held. Nothing here switches them off.
+		// Brake lights are on while Space is held.
 		if(Input.GetKey(KeyCode.Space))
 		{
 	
@@ -20,7 +20,8 @@ public class InputManagerPlayScene1Script : MonoBehaviour {
 		}
 		else
 		{
-			
+			BrakeLightLeft.SetActive(false);
+			BrakeLightRight.SetActive(false);
 		}
 
 	}

@@ -341,8 +341,17 @@ public class SpawnTraffic : MonoBehaviour
         i++;
         if (i < 5)
         {
-            Invoke("Hidden (isHidden,i)", .2f);
+            hiddenState = isHidden;
+            hiddenCount = i;
+            Invoke("HiddenAgain", .2f);
         }
+    }
+    // Invoke takes no arguments, so the repeat reads them from these fields.
+    private bool hiddenState;
+    private int hiddenCount;
+    void HiddenAgain()
+    {
+        Hidden(hiddenState, hiddenCount);
     }
 	void HideMe(){
 		BulletEarnedImage.gameObject.SetActive(false);

@@ -269,13 +269,16 @@ public class PlaySceneTests
     }
 
     [Fact]
-    public void SpaceTurnsTheBrakeLightsOn()
+    public void BrakeLightsAreOnWhileSpaceIsHeld()
     {
         var session = new Session().Play("Objective", 1);
         Assert.Null(Find("BrakeLightLeft"));
         session.Run("hold Space", "frames 1");
         Assert.NotNull(Find("BrakeLightLeft"));
         Assert.NotNull(Find("BrakeLightRight"));
+        session.Run("release Space", "frames 1");
+        Assert.Null(Find("BrakeLightLeft"));
+        Assert.Null(Find("BrakeLightRight"));
     }
 
     [Fact]
