@@ -11,7 +11,7 @@ public class MyCameraFollow : MonoBehaviour {
 				dis = 11.0f;	
 	}
 
-		void abc ()
+		void FindTarget ()
 		{
 				target = GameObject.Find ("PoliceCar");
 

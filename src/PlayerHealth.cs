@@ -46,13 +46,13 @@ public class PlayerHealth : MonoBehaviour
 				{
 						Instantiate (destroyEffect, transform.position, transform.rotation);
 				}
-				Invoke ("abc", 1.5f);
+				Invoke ("GameOver", 1.5f);
 		}
 		
 		/// <summary>
 		/// Runs after the delay: sets game over, shows the message, removes the player.
 		/// </summary>
-		void abc()
+		void GameOver()
 		{
 			
 		

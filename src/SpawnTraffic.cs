@@ -302,11 +302,11 @@ public class SpawnTraffic : MonoBehaviour
         // hit with HP at 20 or less ends it, otherwise it costs 20 HP.
         if (!ECDGlobalVariables.TimeTrialMood && !ECDGlobalVariables.EndLessMode)
         {
-            Invoke("abc", 1.0f);
+            Invoke("CrashGameOver", 1.0f);
         }
         else if(ECDGlobalVariables.EndLessMode){
             if(gameObject.GetComponent<PlayerHealth>().HP <= 20){
-        Invoke("abc", 1.0f);
+        Invoke("CrashGameOver", 1.0f);
     }
     else{
 			gameObject.GetComponent<PlayerHealth>().ReduceHealth(20);
@@ -324,7 +324,7 @@ public class SpawnTraffic : MonoBehaviour
     /// Ends the run and shows the crash message; needs an active object named Text_Msg in the
     /// scene.
     /// </summary>
-    void abc()
+    void CrashGameOver()
     {
         ECDGlobalVariables.isGameover = true;
         GameObject.Find("Text_Msg").GetComponent<Text>().text = "You Crashed with Traffic";
