@@ -17,7 +17,7 @@ public class InputMAnagerScriptTimeTrialMood : MonoBehaviour {
 	public Text				Text_Loading;
 	private AsyncOperation OP;
 	void Start () {
-		AudioListener.volume=(float)ECDGlobalVariables.Sound;
+		AudioListener.volume=ECDGlobalVariables.Sound;
 		back_Button.gameObject.SetActive(true);
 		// An overlay hides only when its key holds 1. An unset key reads as 0, so levels 2 to 4
 		// start locked.

@@ -14,7 +14,7 @@ public class InputManagerModeSelection : MonoBehaviour {
 
 	void Start () {
 		// An unset Volume key reads 0, which mutes all audio.
-		AudioListener.volume=(float)PlayerPrefs.GetInt("Volume",0);
+		AudioListener.volume=PlayerPrefs.GetInt("Volume",0);
 		op = null;
 		// Time.timeScale persists across scene loads, so a paused play scene would otherwise leave
 		// this menu's physics frozen.
